@@ -5,17 +5,17 @@ using System.Collections.Generic;
 
 public static class GA
 {
-    public static readonly List<string> events = new List<string>();
+	public static readonly List<string> events = new List<string>();
 
-    public static class API
-    {
-        public static class Design
-        {
-            public static void NewEvent(string eventName)
-            {
-                events.Add(eventName);
-                Console.WriteLine("GA event: " + eventName);
-            }
-        }
-    }
+	public static class API
+	{
+		public static class Design
+		{
+			public static void NewEvent(string eventName)
+			{
+				events.Add(eventName);
+				Console.WriteLine("GA event: " + eventName);
+			}
+		}
+	}
 }

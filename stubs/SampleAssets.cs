@@ -4,21 +4,21 @@ using UnityEngine;
 
 public static class CrossPlatformInput
 {
-    public static float GetAxis(string name) => Input.GetAxis(name);
+	public static float GetAxis(string name) => Input.GetAxis(name);
 
-    public static bool GetButton(string name) => Input.GetButton(name);
+	public static bool GetButton(string name) => Input.GetButton(name);
 }
 
 public class Ball : MonoBehaviour
 {
-    public float movePower = 5;
-    public float jumpPower = 2;
+	public float movePower = 5;
+	public float jumpPower = 2;
 
-    public void Move(Vector3 moveDirection, bool jump)
-    {
-        Rigidbody body = GetComponent<Rigidbody>();
-        body.AddForce(moveDirection * movePower);
-        if (jump)
-            body.AddForce(Vector3.up * jumpPower, ForceMode.Impulse);
-    }
+	public void Move(Vector3 moveDirection, bool jump)
+	{
+		Rigidbody body = GetComponent<Rigidbody>();
+		body.AddForce(moveDirection * movePower);
+		if (jump)
+			body.AddForce(Vector3.up * jumpPower, ForceMode.Impulse);
+	}
 }

@@ -6,21 +6,15 @@ using Xunit;
 
 public abstract class Fresh
 {
-    protected Fresh()
-    {
-        Engine.Reset();
-        LevelCore.health = 100;
-        GameSettings.MEDICAL_CAR = GameSettings.INJURED_GRUNTS = GameSettings.LANDMINE_EXPLODE = false;
-        GameCore.firstDisplay = true;
-        HUD_GooglePlayGames.alertVisible = false;
-    }
+	protected Fresh()
+	{
+		Engine.Reset();
+		LevelCore.health = 100;
+		GameSettings.MEDICAL_CAR = GameSettings.INJURED_GRUNTS = GameSettings.LANDMINE_EXPLODE = false;
+		GameCore.firstDisplay = true;
+		HUD_GooglePlayGames.alertVisible = false;
+	}
 
-    protected static void Frames(int count)
-    {
-        for (int i = 0; i < count; i++)
-            Engine.Frame();
-    }
-
-    protected static void Near(Vector3 expected, Vector3 actual) =>
-        Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", was " + actual);
+	protected static void Near(Vector3 expected, Vector3 actual) =>
+		Assert.True(Vector3.Distance(expected, actual) < 1e-3f, "expected " + expected + ", was " + actual);
 }
