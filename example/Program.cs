@@ -15,7 +15,7 @@ public static class Program
 
 	static int Count(string name) => Engine.scene.Count(o => o.name == name);
 
-	static string Drawn() => string.Join(", ", GUI.drawn.Select(d => (d.texture ? d.texture.name : "alert") + " " + d.rect));
+	static string Drawn(int from = 0) => string.Join(", ", GUI.drawn.Skip(from).Select(d => (d.texture ? d.texture.name : "alert") + " " + d.rect));
 
 	public static void Main()
 	{
@@ -34,10 +34,11 @@ public static class Program
 			Frames(3);
 			Say("banner server requests: " + string.Join(", ", server.requests));
 			banner.Show(true, "start");
-			for (int i = 0; i < 15; i++)
+			Frames(24);
+			for (int i = 0; i < 9; i++)
 			{
 				Frames(4);
-				Say("slide: " + Drawn());
+				Say("slide: " + Drawn(2));
 			}
 			Input.SetTap(1200, 100);
 			Engine.Frame();

@@ -18,7 +18,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<(Object obj, float due)> doomed = new List<(Object, float)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-		public static int frameCount { get; private set; }
+		static int frameCount;
 		// What the scene holds now, for the host to look at.
 		public static IEnumerable<GameObject> scene => objects.Where(o => o.inScene).ToList();
 

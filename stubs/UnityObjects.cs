@@ -86,10 +86,12 @@ namespace UnityEngine
 
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 
+		// As in Unity, an inactive object gets no messages.
 		public void SendMessage(string methodName, object value = null)
 		{
-			foreach (Component c in components.ToList())
-				Engine.Call(c, methodName, value);
+			if (activeInHierarchy)
+				foreach (Component c in components.ToList())
+					Engine.Call(c, methodName, value);
 		}
 
 		public static GameObject CreatePrimitive(PrimitiveType type)
