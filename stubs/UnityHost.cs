@@ -76,7 +76,7 @@ namespace UnityEngine
 		// A prefab: an object outside the scene, which only its clones bring in.
 		public static GameObject Prefab(string name) => new GameObject(name) { asset = true };
 
-		static List<MonoBehaviour> Behaviours() => objects.Where(o => o.inScene).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+		static List<MonoBehaviour> Behaviours() => scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
 		static bool Alive(MonoBehaviour b) => b && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
 

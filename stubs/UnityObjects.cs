@@ -182,7 +182,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public static Camera main => Engine.objects.Where(o => o.inScene && o.activeInHierarchy && o.tag == "MainCamera")
+		public static Camera main => Engine.scene.Where(o => o.activeInHierarchy && o.tag == "MainCamera")
 			.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c);
 	}
 
