@@ -33,6 +33,10 @@ public class AdvancedSelfBannerServer : AdvancedSelfBannerServerSettings
             // The reply must contain a '*'. The first part is the market id and the second is the
             // image name.
             string[] param = www.text.Split('*');
+            if (param.Length < 2)
+            {
+                yield break;
+            }
             gameURL = param[0];
             // Appended in place. For example, a name "x" adds "x.png" to the image base URL.
             imageUrl = imageUrl + param[1] + ".png";

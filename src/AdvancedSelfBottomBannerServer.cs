@@ -30,6 +30,10 @@ public class AdvancedSelfBottomBannerServer : AdvancedSelfBottomBannerServerSett
             Debug.Log("DownloadSettings: " + www.text);
             // The reply must contain a '*'. It is split into the market id and the image name.
             string[] param = www.text.Split('*');
+            if (param.Length < 2)
+            {
+                yield break;
+            }
             gameURL = param[0];
             // Appended in place. A name "x" adds "x.png" to the base URL.
             imageUrl = imageUrl + param[1] + ".png";

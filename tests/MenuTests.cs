@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Heyzap;
 using UnityEngine;
@@ -87,6 +88,16 @@ public class MenuTests : Fresh
 		Assert.Equal(2, server.requests.Count(r => r.StartsWith("/missing/")));
 		missing.Show(true, "start");
 		Frames(60);
+		Assert.Empty(GUI.drawn);
+
+		// A settings reply with no '*' (here an empty one): no image is asked for, nothing is drawn.
+		string blank = Directory.CreateTempSubdirectory().FullName;
+		File.WriteAllText(Path.Combine(blank, "banner.php"), "");
+		File.WriteAllText(Path.Combine(blank, "bottom_banner.php"), "");
+		using var blankServer = new BannerServer(blank);
+		Scenes.Banners(blankServer.url).Show(true, "start");
+		Frames(60);
+		Assert.Equal(2, blankServer.requests.Count);
 		Assert.Empty(GUI.drawn);
 	}
 
