@@ -11,7 +11,7 @@ public class HUD_StartScreen : HUD_StartScreen_Settings {
 	{
 		// The core prefab is created only while GameCore.firstDisplay is set.
 		if(GameCore.firstDisplay){
-			GameObject obj = Instantiate(corePrefab) as GameObject;
+			Instantiate(corePrefab);
 		}
 	
 		// Assumes the active level index is two less than the loaded scene index.
