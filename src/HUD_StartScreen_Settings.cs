@@ -40,8 +40,7 @@ public class HUD_StartScreen_Settings : MonoBehaviour {
 		startRect.x = centerWidth - startRect.width / 2;
 		
 		captionRect.y = heightOffset;
-		// Continuing the example, startRect.y is 180+310-200 = 290, so the button overlaps the
-		// lower part of the caption.
+		// Raised by twice its own height, so the button overlaps the lower part of the caption.
 		startRect.y = heightOffset + captionButton - startRect.height*2;
 	}
 }
